@@ -40,11 +40,15 @@ namespace wait
     			
     			// Seconds become whole milliseconds by truncation, so 0.0005 waits 0 ms and 1.2345
     			// waits 1234 ms.
-    			int sleepTime = (int)(time * 1000f);
+    			long sleepTime = (long)(time * 1000f);
     			if(!silent) {
     				Console.WriteLine(String.Format("Waiting {0} seconds...", time));
     			}
-    			Thread.Sleep(sleepTime);
+    			// Thread.Sleep takes at most int.MaxValue ms (about 24.8 days), so longer waits go in parts.
+    			for(; sleepTime > int.MaxValue; sleepTime -= int.MaxValue) {
+    				Thread.Sleep(int.MaxValue);
+    			}
+    			Thread.Sleep((int)sleepTime);
     		}
     		catch(Exception e)
     		{
